@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BrustMove : MonoBehaviour
+{
+
+    private void Start()
+    {
+        GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(-2f, 2f), Random.Range(0f, 2f));
+        Invoke("DestroyItsf", 10f);
+    }
+    private void DestroyItsf() {
+        Destroy(gameObject);
+    }
+}
