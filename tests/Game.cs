@@ -37,3 +37,11 @@ static class Game
 
     public static int Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
 }
+
+static class Shots
+{
+    // Presses the ball where it waits, drags the pointer to X Y (screen pixels) and lets go.
+    public static void Shoot(int x, int y) => Game.Play("press 540 288", $"drag {x} {y}", "wait 1", "release");
+
+    public static Vector2 Velocity => Game.Find("Ball").GetComponent<Rigidbody2D>().velocity;
+}
