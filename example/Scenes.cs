@@ -85,8 +85,70 @@ public static class Scenes
         Trigger(goal, 0.625f);
 
         Button(Sprite("BackButton", -2.4f, 4.6f), managerObject, "BackToMenu");
-        Sprite("Obstacle1", -1.5f, 0f);
-        Sprite("Obstacle2", 1.5f, 0f);
+        Obstacles();
+    }
+
+    // What stands in the ball's way, each named after the script that moves it.
+    static void Obstacles()
+    {
+        Add<CollideChangeColorSpeed>("Obstacle1", -1.5f, 0f);
+        Add<CollideChangeColorSpeed>("Obstacle2", 1.5f, 0f);
+        Trigger(Add<ForceField>("PullField", -2f, 1f).gameObject, 1f);
+        ForceField push = Add<ForceField>("PushField", 2f, 1f);
+        push.isRepulsiveForce = true;
+        Trigger(push.gameObject, 1f);
+
+        CollidBrust breakable = Add<CollidBrust>("Breakable", 1.5f, -1.5f);
+        breakable.GetComponent<SpriteRenderer>().color = new Color(0.3f, 0.7f, 1f);
+        breakable.PrimaryBrustObject = Prefab(Make("BrustPieces", 0f, 0f));
+        breakable.PrimaryBrustObject.AddComponent<DestroyBrust>();
+        for (int i = 0; i < 6; i++)
+        {
+            GameObject piece = Sprite("BrustPiece", (i % 3 - 1) * 0.2f, (i / 3) * 0.2f, breakable.PrimaryBrustObject);
+            piece.tag = "Brust";
+            piece.AddComponent<Rigidbody2D>();
+            piece.AddComponent<BrustMove>();
+        }
+
+        Add<WallMove>("WallMove", 1.5f, 2.2f);
+        LerpPosition lerp = Add<LerpPosition>("LerpPosition", -2.2f, 2.5f);
+        (lerp.StartPosition, lerp.FinalPosition) = (new Vector2(-2.2f, 2.5f), new Vector2(-2.2f, 1.5f));
+        lerp.gameObject.AddComponent<ScaleWithLowTriangle>().Final = 1.5f;
+        LerpPositionTwice twice = Add<LerpPositionTwice>("LerpPositionTwice", -1f, -1.5f);
+        (twice.StartPosition, twice.FinalPosition) = (new Vector2(-1f, -1.5f), new Vector2(0f, -1.5f));
+        twice.gameObject.AddComponent<TriangleScaleChange>().FinalX = 0f;
+        TriangleSpecialLerpPosition triangle = Add<TriangleSpecialLerpPosition>("TriangleSpecialLerpPosition", 1f, 3f);
+        (triangle.StartPosition, triangle.FinalPosition) = (new Vector2(1f, 3f), new Vector2(2f, 2.5f));
+        Add<MultiplePositionLerp>("MultiplePositionLerp", -2f, -2.2f).Position = new[] { new Vector2(-2f, -2.2f), new Vector2(2f, -2.2f), new Vector2(0f, -1f) };
+        Add<LeftSquareMove>("LeftSquareMove", -1.5f, -2.5f);
+        Add<RightSquareMove>("RightSquareMove", 1.5f, -2.5f);
+        Add<HexagonsRotate>("HexagonsRotate", -1f, 3f);
+        HexagonEvent hexagon = Add<HexagonEvent>("HexagonEvent", 1f, 1f);
+        Sprite("HexagonInside", 1f, 1f, hexagon.gameObject);
+        Sprite("HexagonCore", 1f, 1f, hexagon.gameObject);
+
+        ChangeScale change = Add<ChangeScale>("ChangeScale", -2f, -0.5f);
+        change.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
+        (change.isShrinked, change.isJudgedByX, change.ShrinkedLength) = (true, true, 0.5f);
+        (change.ShrinkedScale, change.TargetScale) = (new Vector2(0.5f, 0.5f), new Vector2(1.5f, 1.5f));
+        change.gameObject.AddComponent<ClarityWithScale>();
+        MultipleScaleReach reach = Add<MultipleScaleReach>("MultipleScaleReach", 2f, -0.5f);
+        (reach.Scale, reach.Speed) = (new[] { new Vector2(1f, 1f), new Vector2(2f, 0.5f), new Vector2(0.5f, 2f) }, 0.02f);
+        Add<MultipleScaleWithPosition>("MultipleScaleWithPosition", 0f, -0.5f).Scale = new[] { new Vector2(1f, 1f), new Vector2(1.5f, 1.5f), new Vector2(0.5f, 0.5f) };
+        Add<RandomColor>("RandomColor", -1f, 2f);
+        LevelNumber();
+
+        GameObject dash = Prefab(Sprite("DottedLine", -3f, -2.9f));
+        dash.AddComponent<DottedLineRun>();
+        dash.AddComponent<DestoryDottedLine>().DottedLine = dash;
+        GameObject downDash = Prefab(Sprite("DottedLineDown", 2.875f, -3.125f));
+        downDash.AddComponent<DownDottedLineRun>();
+        downDash.AddComponent<DownDestoryDottedLine>().DottedLineDown = downDash;
+        for (int i = 0; i < 6; i++)
+        {
+            Object.Instantiate(dash, new Vector2(-3f + i, -2.9f), Quaternion.identity).name = "DottedLine";
+            Object.Instantiate(downDash, new Vector2(2.875f - i, -3.125f), Quaternion.identity).name = "DottedLineDown";
+        }
     }
 
     // A plain object in the scene, or in the prefab or object that parent names.
@@ -97,6 +159,8 @@ public static class Scenes
         made.transform.position = new Vector2(x, y);
         return made;
     }
+
+    static T Add<T>(string name, float x, float y) where T : Component, new() => Sprite(name, x, y).AddComponent<T>();
 
     static GameObject Sprite(string name, float x, float y, GameObject parent = null)
     {

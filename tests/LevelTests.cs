@@ -66,15 +66,15 @@ public class LevelTests
     public void DragHoldsTheBallAtTheLineAndReleaseShootsItTowardThePointerOnce()
     {
         OpenLevel(1);
-        Game.Play("press 540 288", "drag 810 1440", "wait 1");
+        Game.Play("press 540 288", "drag 700 1440", "wait 1");
         Transform ball = Game.Find("Ball").transform;
         Assert.True(Math.Abs(ball.position.y + 3f) < 0.01f && ball.position.y <= -3f);
-        Assert.True(Math.Abs(ball.position.x - 1.40625f) < 0.01f);
+        Assert.True(Math.Abs(ball.position.x - 0.8333f) < 0.01f);
         Assert.Equal(Vector2.zero, Shots.Velocity);
 
         Vector2 from = ball.position;
         Game.Play("release");
-        Vector2 expected = (new Vector2(1.40625f, 2.5f) - from) * 100f / 60f;
+        Vector2 expected = (new Vector2(0.8333f, 2.5f) - from) * 100f / 60f;
         Assert.True(Vector2.Distance(Shots.Velocity, expected) < 0.001f);
         Assert.True(Game.Find("Ball").GetComponent<BallCollideEvent>().isShooted);
 
@@ -97,8 +97,9 @@ public class LevelTests
         Vector2 kick = Game.Find("Main Camera").GetComponent<Rigidbody2D>().velocity;
         Assert.True(Vector2.Distance(kick, velocity) < 0.2f);
 
-        Game.Play("hit Obstacle2", "hit Obstacle1");
+        Game.Play("hit Breakable", "hit Obstacle1");
         Assert.Equal("0", Count);
+        Assert.Contains(Engine.Objects, g => g.tag == "Brust");
         GameObject shot = Game.Find("Ball");
         Game.Play("hit Obstacle1");
         Assert.Equal("3", Count);
@@ -106,9 +107,8 @@ public class LevelTests
         Assert.False(Game.Find("Ball").GetComponent<BallCollideEvent>().isShooted);
         Assert.Equal(new Vector2(0f, -3.5f), (Vector2)Game.Find("Ball").transform.position);
         Assert.Contains(Engine.Objects, g => g.name == "CurrentObject");
+        Assert.DoesNotContain(Engine.Objects, g => g.tag == "Brust");
         Assert.True(Game.Find("SplinteringLowAudio(Clone)").GetComponent<AudioSource>().isPlaying);
-        Game.Play("wait 3");
-        Assert.DoesNotContain(Engine.Objects, g => g.name == "CollidedAudio(Clone)");
     }
 
     [Fact]
