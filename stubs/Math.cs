@@ -63,8 +63,6 @@ namespace UnityEngine
             Vector3 d = a - b;
             return Mathf.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
     }
 
     // Kept as Euler angles in degrees: enough for a 2D game that turns about z.
