@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class WallMove : MonoBehaviour
 {
-    private float XPrimaryosition;
+    private float TargetXPosition;
 
     // Start is called before the first frame update
     void Start()
     {
-        XPrimaryosition = -transform.position.x;
+        TargetXPosition = -transform.position.x;
 
     }
 
@@ -15,11 +15,11 @@ public class WallMove : MonoBehaviour
     void Update()
     {
         transform.position = Vector2.Lerp(transform.position,
-            new Vector2(XPrimaryosition, transform.position.y), 0.05f);
-        if (Mathf.Abs(transform.position.x - XPrimaryosition) <= 0.001f)
+            new Vector2(TargetXPosition, transform.position.y), 0.05f);
+        if (Mathf.Abs(transform.position.x - TargetXPosition) <= 0.001f)
         {
-            transform.position = new Vector2(XPrimaryosition, transform.position.y);
-            XPrimaryosition = -XPrimaryosition;
+            transform.position = new Vector2(TargetXPosition, transform.position.y);
+            TargetXPosition = -TargetXPosition;
          }
 
     }

@@ -13,13 +13,13 @@ public class BallCollideEvent : MonoBehaviour
     private GameObject GameManager;
     private float AudioVolumeRate = 1f;
     public float TrimData = 1f;
-    private Rigidbody2D CameraVelocity;
+    private Rigidbody2D CameraRigidbody;
     private GameObject CurrentCollideAudioClip;
     // Start is called before the first frame update
     void Start()
     {
         GameManager = GameObject.Find("GameManager");
-        CameraVelocity = GameObject.Find("Main Camera").GetComponent<Rigidbody2D>();
+        CameraRigidbody = GameObject.Find("Main Camera").GetComponent<Rigidbody2D>();
     }
 
     public void OnCollisionEnter2D(Collision2D collision)
@@ -27,7 +27,7 @@ public class BallCollideEvent : MonoBehaviour
         Instantiate(CollideParticalParent, transform.position, transform.rotation);
         CurentVelocity = GetComponent<Rigidbody2D>().velocity;
         CurrentVolecityDistance = Vector2.Distance(CurentVelocity, Vector2.zero);
-        CameraVelocity.velocity = CameraVelocity.velocity + CurentVelocity;
+        CameraRigidbody.velocity = CameraRigidbody.velocity + CurentVelocity;
         if (CurrentVolecityDistance >= TrimData)
         {
             AudioVolumeRate = 1f;

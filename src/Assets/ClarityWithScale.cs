@@ -5,7 +5,7 @@ public class ClarityWithScale : MonoBehaviour
 {
     private Color CurrentColor;
     private Vector2 PrimaryScale;
-    private float RatOfScale;
+    private float RatioOfScale;
 
     void Start()
     {
@@ -16,10 +16,10 @@ public class ClarityWithScale : MonoBehaviour
     void Update()
     {
         //計算初始長度到當下長度的比例
-        RatOfScale = Vector2.Distance(PrimaryScale, Vector2.zero) / Vector2.Distance(transform.localScale, Vector2.zero);
+        RatioOfScale = Vector2.Distance(PrimaryScale, Vector2.zero) / Vector2.Distance(transform.localScale, Vector2.zero);
 
         //該隨著縮小而更改顏色的transparent
-        CurrentColor.a = RatOfScale;
+        CurrentColor.a = RatioOfScale;
         GetComponent<SpriteRenderer>().color = CurrentColor;
     }
 }
