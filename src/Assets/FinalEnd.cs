@@ -36,7 +36,7 @@ public class FinalEnd : MonoBehaviour
         if (collision.name == "Ball")
         {
             //小球與區域中心的向量
-            FinalPosition = (Vector2)(transform.position);
+            FinalPosition = transform.position;
             BallPosition = collision.gameObject.transform.position;
             Vector2 RangeVector = FinalPosition - BallPosition;
 

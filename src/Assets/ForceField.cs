@@ -18,7 +18,7 @@ public class ForceField : MonoBehaviour
         if (collision.name == "Ball")
         {
             //BallPosition = 小球的位置、CurrentPosition = 產生作用區域的位置
-            CurrentPosition = (Vector2)transform.position;
+            CurrentPosition = transform.position;
             BallPosition = collision.gameObject.transform.position;
             Vector2 DirectionVector = CurrentPosition - BallPosition;
 
