@@ -20,13 +20,10 @@ public class BallMovement : MonoBehaviour
     {
         if (yetShooted)
         {
-            Vector2 oldPosition = GetComponent<Rigidbody2D>().position;
-            Vector2 mousePosition = Input.mousePosition;
-            Vector2 newPosition = Camera.main.ScreenToWorldPoint(mousePosition);
+            Vector2 newPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             if (newPosition.y >= -3f)
             {
-                Vector2 TempPosition = new Vector2(newPosition.x, -3f);
-                transform.position = Vector2.Lerp(transform.position, TempPosition, 0.1f);
+                transform.position = Vector2.Lerp(transform.position, new Vector2(newPosition.x, -3f), 0.1f);
             }
             else {
                 transform.position = Vector2.Lerp(transform.position, newPosition, 0.1f);
@@ -40,8 +37,7 @@ public class BallMovement : MonoBehaviour
         if (yetShooted)
         {
             Vector2 oldPosition = GetComponent<Rigidbody2D>().position;
-            Vector2 mousePosition = Input.mousePosition;
-            Vector2 newPosition = Camera.main.ScreenToWorldPoint(mousePosition);
+            Vector2 newPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Vector2 force = (newPosition - oldPosition)*Trim;
             
             GetComponent<Rigidbody2D>().AddForce(force);

@@ -12,7 +12,7 @@ public class ShadowCube : MonoBehaviour
     void Start()
     {
         for (int i = transform.childCount, j = 0;j < i; j++) {
-            transform.GetChild(j).GetComponent<SpriteRenderer>().color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f), 1f); ;
+            transform.GetChild(j).GetComponent<SpriteRenderer>().color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f), 1f);
         }
         StartCoroutine(FakeUpdate());
     }

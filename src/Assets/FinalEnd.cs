@@ -80,9 +80,7 @@ public class FinalEnd : MonoBehaviour
 
         if (SceneManager.GetActiveScene().buildIndex != 20)
         {
-            int n = SceneManager.GetActiveScene().buildIndex;
-            n += 1;
-            SceneManager.LoadScene(n);
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }
 
         else

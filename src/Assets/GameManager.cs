@@ -191,8 +191,7 @@ public class GameManager : MonoBehaviour
             yield return new WaitForSeconds(RandomTime);
 
             //遊戲圖像
-            int UIGameobjectType = Random.Range(0, 7);
-            switch (UIGameobjectType)
+            switch (Random.Range(0, 7))
             {
                 case 0: UIGameobject = Triangle; break;
                 case 1: UIGameobject = Circle; break;

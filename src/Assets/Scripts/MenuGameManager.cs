@@ -142,8 +142,7 @@ public class MenuGameManager : MonoBehaviour
         Vector2 RandomPosition = new Vector2(Random.Range(-2.8125f, 2f), Random.Range(0, 5f));
         Vector3 RandomRotation = new Vector3(0, 0, Random.Range(0, 360f));
 
-        int UnitGameobjectType = Random.Range(0, 7);
-        switch (UnitGameobjectType)
+        switch (Random.Range(0, 7))
         {
             case 0:
                 UIGameobject = Triangle;
@@ -189,9 +188,7 @@ public class MenuGameManager : MonoBehaviour
 
             Destroy(GameObject.Find("Empty"));
 
-            int UIGameobjectType = Random.Range(0, 7);
-
-            switch (UIGameobjectType)
+            switch (Random.Range(0, 7))
             {
                 case 0:
                     UIGameobject = Triangle;
@@ -225,13 +222,11 @@ public class MenuGameManager : MonoBehaviour
     private void ProduceSnow()
     {
 
-        int i = 0;
-
-        for (; i < 30; i++)
+        for (int i = 0; i < 30; i++)
         {
             Vector2 RandomPosition = new Vector2(Random.Range(-2.8125f, 2.8125f), Random.Range(-5, 5f));
 
-            Instantiate(Snow[Random.Range(0, Snow.Length)], RandomPosition, Quaternion.Euler(Vector2.zero)); ;
+            Instantiate(Snow[Random.Range(0, Snow.Length)], RandomPosition, Quaternion.Euler(Vector2.zero));
         }
 
         StartCoroutine(ProduceSnowPrefabs());
@@ -245,7 +240,7 @@ public class MenuGameManager : MonoBehaviour
 
             yield return new WaitForSeconds(RandomTime);
 
-            Instantiate(Snow[Random.Range(0, Snow.Length)], new Vector2(Random.Range(-2.8125f, 2.8125f), 6), Quaternion.Euler(Vector2.zero)); ;
+            Instantiate(Snow[Random.Range(0, Snow.Length)], new Vector2(Random.Range(-2.8125f, 2.8125f), 6), Quaternion.Euler(Vector2.zero));
         }
 
     }
